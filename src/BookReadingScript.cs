@@ -33,9 +33,10 @@ public void btnBook()
 {  
 	levelNum=PlayerPrefs.GetInt("level");
     print(levelNum+"levelNum");
-  // Stops any typing already running so that a second call does not type two sequences into the
-  // same text at once.
+  // Stops any typing already running and clears the text, so that a second call types the line
+  // afresh rather than two sequences into the same text.
   StopAllCoroutines();
+  Storytext.text = "";
         StartCoroutine(AutoType());
 }
 

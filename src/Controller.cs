@@ -49,8 +49,10 @@ public class Controller : MonoBehaviour
         AudioListener.pause = false;
 		GameManager.Instance.crashed=false;
         Time.timeScale = 1;
-        // Levels 1 to 8 each choose a map and a time limit in seconds. Any other value keeps the
-        // 300 s default with no map shown.
+        // Only the mode being played picks its map. In stunt, levels 1 to 8 each choose a map and a
+        // time limit in seconds. Any other value keeps the 300 s default with no map shown.
+        if (GameManager.Instance.GameMood == 1)
+        {
         if (PlayerPrefs.GetInt("level") == 1)
         {
             Levels[0].SetActive(true);
@@ -91,7 +93,10 @@ public class Controller : MonoBehaviour
             Levels[7].SetActive(true);
             count = 150f ;
         }
-        // Rlevel is checked separately from level and does not change count.
+        }
+        // In race, Rlevel picks the map and does not change count.
+        if (GameManager.Instance.GameMood == 2)
+        {
         if (PlayerPrefs.GetInt("Rlevel") == 1)
         {
             RLevels[0].SetActive(true);
@@ -123,6 +128,7 @@ public class Controller : MonoBehaviour
         else if (PlayerPrefs.GetInt("Rlevel") == 8)
         {
             RLevels[7].SetActive(true);
+        }
         }
 		// The interstitial is loaded here so that Menu can show it on the way out.
 		TsAdsManager.HideAdmob();

@@ -150,8 +150,11 @@ public class JobTests
             Play(1, n);
             Do("wait 1");
             var map = string.Concat(Enumerable.Range(1, 8).Select(i => i == n ? 1 : 0));
-            Assert.Equal((map, map), (Row("Levels"), Row("RLevels")));
+            Assert.Equal((map, "00000000"), (Row("Levels"), Row("RLevels")));
             Assert.Equal(TimeSpan.FromSeconds(limits[n - 1] - 1).ToString(@"mm\:ss"), Text("time"));
+            Play(2, n);
+            Do("wait 1");
+            Assert.Equal(("00000000", map, "04:59"), (Row("Levels"), Row("RLevels"), Text("time")));
         }
     }
 
@@ -222,7 +225,6 @@ public class JobTests
         Do("wait 0.1");
         Assert.True(Get("StuntMood").GetComponent<AudioSource>().isPlaying);
         Assert.StartsWith("D", Text("Storytext"));
-        Get("Storytext").GetComponent<tk2dTextMesh>().text = "";
         Do("pref level 3", "tap btnBook", "wait 5");
         Assert.Equal("Steer 4x4 Hilux & Reach Blocked Road to Cut Tree.", Text("Storytext"));
     }
