@@ -148,34 +148,34 @@ public class LevelManager : MonoBehaviour
     #endregion
     #region PlayLevel
    /// <summary>
-   /// a is 1-based, so rings[a - 1] is the ring for that level. All rings are hidden first so only
-   /// one shows.
+   /// level is 1-based, so rings[level - 1] is the ring for that level. All rings are hidden
+   /// first so only one shows.
    /// </summary>
-   public void LevelPlay( int a)
+   public void LevelPlay( int level)
     {
-        PlayerPrefs.SetInt("level",a);
+        PlayerPrefs.SetInt("level",level);
         print(PlayerPrefs.GetInt("level"));
          print("StuntLevel");
 		 for(int i=0;i< rings.Length;i++)
          {
            rings[i].SetActive(false);
          }
-         rings[a-1].SetActive(true);
+         rings[level-1].SetActive(true);
         Selectlevel = true;
         // Tells the gameplay scene to run in stunt layout.
         GameManager.Instance.GameMood = 1;
     }
 
-   public void RLevelPlay(int a)
+   public void RLevelPlay(int level)
     {
-        PlayerPrefs.SetInt("Rlevel", a);
+        PlayerPrefs.SetInt("Rlevel", level);
         print(PlayerPrefs.GetInt("Rlevel"));
         print("racelevel");
          for(int i=0;i< Rrings.Length;i++)
          {
            Rrings[i].SetActive(false);
          }
-         Rrings[a-1].SetActive(true);
+         Rrings[level-1].SetActive(true);
         RSelectlevel = true;
         GameManager.Instance.GameMood = 2;
     }
