@@ -8,11 +8,11 @@ using UnityEngine.UI;
 using Xunit;
 
 // One class, so the tests run one at a time over the engine's static state.
-public class JobTests
+public class GameTests
 {
     readonly StringWriter output = new StringWriter();
 
-    public JobTests()
+    public GameTests()
     {
         Console.SetOut(output);
         Program.Boot();
